@@ -1,0 +1,24 @@
+using UnityEngine;
+using DG.Tweening;
+using GameAppl;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Has no behaviour yet; both Unity callbacks are empty.
+/// </summary>
+public class OpeningGift : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+   
+}
