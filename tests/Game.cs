@@ -13,6 +13,7 @@ static class Game
     public static void Start()
     {
         PlayerPrefs.DeleteAll();
+        UnityEngine.Random.InitState(7);
         Player.Start();
         Player.Wait(0.1f);
     }
