@@ -287,10 +287,10 @@ public static class Scenes
     {
         BearCakeEating game = Obj("bg").AddComponent<BearCakeEating>();
         game.FillingBar = Sprite("FillingBar", -6, -3, null, 0.5f, 0, 5);
-        string[] tags = { "EatAbleCake", "EatAbleCake", "Dirty", "Dirty" };
+        string[] tags = { "EatAbleCake", "EatAbleCake", "EatAbleCake", "Dirty" };
         game.Objs = Enumerable.Range(0, 4).Select(i =>
         {
-            GameObject cake = Sprite(tags[i] + (i % 2 + 1), 0, 0, null, 0.8f, 0.8f, 4);
+            GameObject cake = Sprite(tags[i] + i, 0, 0, null, 0.8f, 0.8f, 4);
             cake.tag = tags[i];
             cake.AddComponent<BoxCollider2D>();
             cake.AddComponent<GenerateCake>();
