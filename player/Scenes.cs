@@ -384,7 +384,9 @@ public static class Scenes
         Hints(4, 1);
         GameObject.Find("Hint1").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
         cut.NextBtn = Inactive(Button("NextBtn", 6, -3, null, cut.NextBtnCalling));
-        Sprite("Balloon", -6, 3, null, 0.8f, 1.2f, 6).AddComponent<GeneratingBalons>();
+        GameObject balloon = Sprite("Balloon", -6, 3, null, 0.8f, 1.2f, 6);
+        balloon.AddComponent<PolygonCollider2D>();
+        balloon.AddComponent<GeneratingBalons>();
         Sounds("Front7", "ExpSound");
         Particles("Pr3", "Explosion");
     }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -38,11 +39,13 @@ static class Game
     public static SpriteRenderer Sprite(string name) { return Obj(name).GetComponent<SpriteRenderer>(); }
     public static int Scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
 
-    /// <summary>From the menu, picks the pet and opens the level, as a player that has unlocked it.</summary>
-    public static void ToLevel(int level, int pet = 1)
+    /// <summary>From the menu, picks the pet and opens the level, as a player that has unlocked it and
+    /// saved the picks given as KEY=VALUE.</summary>
+    public static void ToLevel(int level, int pet = 1, params string[] saved)
     {
         Start();
         PlayerPrefs.SetInt("Button" + level, 1);
+        foreach (string[] kv in saved.Select(s => s.Split('='))) PlayerPrefs.SetInt(kv[0], int.Parse(kv[1]));
         Do("click Play", "wait 0.1", "click Button" + pet, "wait 2", "click Button" + level, "wait 5");
     }
 }
