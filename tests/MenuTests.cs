@@ -124,7 +124,7 @@ public class MenuTests
         Game.Do("wait 2");
         Assert.Equal(4f, Game.Sprite("FillingBar").size.x, 0);
         string output = Game.Output("wait 3");
-        Assert.Contains(ads % 2 == 0 ? "AdMob interstitial" : "Unity ad", output);
+        Assert.Contains(ads % 2 == 0 ? "show the AdMob interstitial" : "show the Unity ad", output);
         Assert.Equal(2, GameManager.Instance.ManagerPent);
         Assert.Equal(6, Game.Scene);
     }

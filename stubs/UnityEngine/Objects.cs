@@ -275,5 +275,5 @@ namespace UnityEngine
     }
 
     public enum KeyCode { None, Escape }
-    public enum ScreenOrientation { Portrait, LandscapeLeft }
+    public enum ScreenOrientation { LandscapeLeft }
 }
