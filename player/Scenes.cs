@@ -253,7 +253,6 @@ public static class Scenes
             gift.tag = "Gifts";
             return gift;
         }).ToList();
-        Sprite("Box", -0.09f, 0.06f, null, 3, 3, 1);
         gifts.Grid = Obj("Grid", -542, 0);
         Items("Paper", 3, Inactive(Obj("Papers", 0, 0, gifts.Grid)), gifts.ButtonOfcover, 0);
         Items("RibbonItem", 3, Inactive(Obj("Ribbons", 0, 0, gifts.Grid)), gifts.RibbonSelectionBtn, 0);

@@ -160,7 +160,7 @@ namespace DG.Tweening
             return DOTween.Add(t, () => t.eulerAngles, v => t.eulerAngles = v, endValue, duration);
         }
 
-        public static int DOKill(this Transform t, bool complete = false) { DOTween.Kill(t); return 0; }
+        public static void DOKill(this Transform t) { DOTween.Kill(t); }
         public static void DORestart(this Transform t, bool includeDelay = false) { DOTween.Restart(t); }
     }
 }
