@@ -42,8 +42,8 @@ public class Drag2 : MonoBehaviour
         }
         if (gameObject.tag == "Gifts")
         {
-            // Stops the gift's idle tween while it is dragged.
-            gameObject.transform.DOKill();
+            // Pauses the gift's idle tween while it is dragged.
+            gameObject.transform.DOPause();
         }
         if (gameObject.tag == "CakeEat")
         {

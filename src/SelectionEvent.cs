@@ -46,8 +46,7 @@ public class SelectionEvent : MonoBehaviour
         GameObject obj = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
         
         GameManager.Instance.lv = temp;
-        // Only buttons 1 to 4 are locked here, so the fifth stays pressable during loading.
-        for(int i = 1; i <= 4; i++)
+        for(int i = 1; i <= 5; i++)
         {
             GameObject.Find("Button" + i).GetComponent<Button>().interactable = false;
         }

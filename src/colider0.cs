@@ -217,9 +217,7 @@ public class colider0 : MonoBehaviour
                             Box3.transform.GetChild(2).transform.DOLocalJump(new Vector3(4.08f, 1.23f, 0), 2, 1, 1).OnComplete(() => {
                                 Gift3.transform.parent = null;
                                 Gift3.GetComponent<BoxCollider2D>().enabled = true;
-                                // The slide target comes from Box1's current position, not Box3's;
-                                // for example, Box1 at x = -5 sends Box3 to x = -10.
-                                Box3.transform.DOMoveX(Box1.transform.position.x-5, 0.5f).SetEase(Ease.Linear);
+                                Box3.transform.DOMoveX(Box3.transform.position.x-5, 0.5f).SetEase(Ease.Linear);
                             });
                         }
                         else if (bg2.activeSelf)
@@ -227,7 +225,7 @@ public class colider0 : MonoBehaviour
                             Box3.transform.GetChild(2).transform.DOLocalJump(new Vector3(2.25f, 0.05f, 0), 2, 1, 1).OnComplete(() => {
                                 Gift3.transform.parent = null;
                                 Gift3.GetComponent<BoxCollider2D>().enabled = true;
-                                Box3.transform.DOMoveX(Box1.transform.position.x - 5, 0.5f).SetEase(Ease.Linear);  
+                                Box3.transform.DOMoveX(Box3.transform.position.x - 5, 0.5f).SetEase(Ease.Linear);  
                             });
                         }
 
@@ -236,7 +234,7 @@ public class colider0 : MonoBehaviour
                             Box3.transform.GetChild(2).transform.DOLocalJump(new Vector3(2.25f, 0.05f, 0), 2, 1, 1).OnComplete(() => {
                                 Gift3.transform.parent = null;
                                 Gift3.GetComponent<BoxCollider2D>().enabled = true;
-                                Box3.transform.DOMoveX(Box1.transform.position.x - 5, 0.5f).SetEase(Ease.Linear);
+                                Box3.transform.DOMoveX(Box3.transform.position.x - 5, 0.5f).SetEase(Ease.Linear);
                             });
                         }
                         else if (bg4.activeSelf)
@@ -244,7 +242,7 @@ public class colider0 : MonoBehaviour
                             Box3.transform.GetChild(2).transform.DOLocalJump(new Vector3(2.25f, 0.05f, 0), 2, 1, 1).OnComplete(() => {
                                 Gift3.transform.parent = null;
                                 Gift3.GetComponent<BoxCollider2D>().enabled = true;
-                                Box3.transform.DOMoveX(Box1.transform.position.x - 5, 0.5f).SetEase(Ease.Linear);
+                                Box3.transform.DOMoveX(Box3.transform.position.x - 5, 0.5f).SetEase(Ease.Linear);
                             });
                         }
                     });

@@ -1,6 +1,7 @@
 // Stand-in for DOTween (DG.Tweening): own code for the Transform tweens that the scripts call. Tweens
 // advance every frame from a kept object of their own and call OnComplete once at the end; DOKill stops
-// a target's tweens without completing them, and a tween whose target is destroyed is dropped silently.
+// a target's tweens without completing them, DOPause holds them until DORestart, and a tween whose
+// target is destroyed is dropped silently.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,7 +24,7 @@ namespace DG.Tweening
         internal Ease ease = Ease.OutQuad;
         internal LoopType loopType;
         internal TweenCallback onComplete;
-        internal bool started, backwards;
+        internal bool started, backwards, paused;
 
         /// <summary>Moves one frame on; true when it has finished all its loops.</summary>
         internal bool Advance(float dt)
@@ -89,13 +90,15 @@ namespace DG.Tweening
             {
                 if (!tweens.Contains(t)) continue;
                 if (!t.target.Live) { tweens.Remove(t); continue; }
-                if (!t.Advance(Time.deltaTime)) continue;
+                if (t.paused || !t.Advance(Time.deltaTime)) continue;
                 tweens.Remove(t);
                 t.onComplete?.Invoke();
             }
         }
 
         internal static void Kill(Transform target) { tweens.RemoveAll(t => t.target == target); }
+
+        internal static void Pause(Transform target) { tweens.Where(t => t.target == target).ToList().ForEach(t => t.paused = true); }
 
         internal static void Restart(Transform target)
         {
@@ -104,6 +107,7 @@ namespace DG.Tweening
                 t.elapsed = 0;
                 t.loopsDone = 0;
                 t.backwards = false;
+                t.paused = false;
                 t.set(t.from);
             }
         }
@@ -161,6 +165,7 @@ namespace DG.Tweening
         }
 
         public static void DOKill(this Transform t) { DOTween.Kill(t); }
+        public static void DOPause(this Transform t) { DOTween.Pause(t); }
         public static void DORestart(this Transform t, bool includeDelay = false) { DOTween.Restart(t); }
     }
 }
