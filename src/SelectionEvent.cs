@@ -43,8 +43,6 @@ public class SelectionEvent : MonoBehaviour
     public static int currentaddnumber = 0;
     public void buttonChoice(int temp)
     {
-        GameObject obj = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
-        
         GameManager.Instance.lv = temp;
         for(int i = 1; i <= 5; i++)
         {
