@@ -72,13 +72,13 @@ public class GiftPackingMiniGame : MonoBehaviour {
 	/// One index drives four parallel sprite lists, so they must be the same length and in the same
 	/// order.
 	/// </summary>
-	public void ButtonOfcover (int temp)
+	public void ButtonOfcover (int coverNumber)
 	{
 
-		Right.GetComponent<SpriteRenderer> ().sprite = RightCoverSprite [temp];
-		left.GetComponent<SpriteRenderer> ().sprite = LeftCoverSprite [temp];
-		top.GetComponent<SpriteRenderer> ().sprite = TopCoverSprite [temp];
-		bottom.GetComponent<SpriteRenderer> ().sprite = BottomCoverSprite [temp];
+		Right.GetComponent<SpriteRenderer> ().sprite = RightCoverSprite [coverNumber];
+		left.GetComponent<SpriteRenderer> ().sprite = LeftCoverSprite [coverNumber];
+		top.GetComponent<SpriteRenderer> ().sprite = TopCoverSprite [coverNumber];
+		bottom.GetComponent<SpriteRenderer> ().sprite = BottomCoverSprite [coverNumber];
 		Next.SetActive (true);
 	}
 	public void NextBtnCalling ()
@@ -136,16 +136,16 @@ public class GiftPackingMiniGame : MonoBehaviour {
 
 		}
 	}
-	public void RibbonSelectionBtn(int temp)
+	public void RibbonSelectionBtn(int ribbonNumber)
 	{
 		Ribbon.SetActive (true);
-		Ribbon.GetComponent<SpriteRenderer> ().sprite = RibbonList [temp];
+		Ribbon.GetComponent<SpriteRenderer> ().sprite = RibbonList [ribbonNumber];
 		Next.SetActive (true);
 	}
-	public void CardSelectionBtn(int temp)
+	public void CardSelectionBtn(int cardNumber)
 	{
 		Card.SetActive (true);
-		Card.GetComponent<SpriteRenderer> ().sprite = CardList [temp];
+		Card.GetComponent<SpriteRenderer> ().sprite = CardList [cardNumber];
 		Next.SetActive (true);
 	}
 	void Update ()
@@ -156,8 +156,8 @@ public class GiftPackingMiniGame : MonoBehaviour {
 	private void TouchY()
 	{
 		// Setting z to 0 puts the point on the sprite plane so Bounds.Contains can hit.
-		Vector3 temp = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-		temp.z = 0;
+		Vector3 point = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+		point.z = 0;
 		// A press arms swipe checks for the following frames. A fold clears the arm, so each fold
 		// needs a new press.
 		if (Input.GetMouseButtonDown (0)) {
@@ -166,7 +166,7 @@ public class GiftPackingMiniGame : MonoBehaviour {
 		} else if(ismousemove){
 			// The else-if chain tests only the first flap under the pointer, in the order top,
 			// bottom, right, left.
-			if (top.GetComponent<SpriteRenderer>().bounds.Contains(temp)) {
+			if (top.GetComponent<SpriteRenderer>().bounds.Contains(point)) {
 				if (Swipe.Instance.IsSwiping(SwipeDirection.Down) && top1) {
 					top1 = false;
 					ismousemove = false;
@@ -181,7 +181,7 @@ public class GiftPackingMiniGame : MonoBehaviour {
 						step4 ();
 					});
 				}
-			} else if (bottom.GetComponent<SpriteRenderer>().bounds.Contains(temp)) {
+			} else if (bottom.GetComponent<SpriteRenderer>().bounds.Contains(point)) {
 				if (Swipe.Instance.IsSwiping(SwipeDirection.Up) && bottom1) {
 					print ("bottom");
 					bottom1 = false;
@@ -194,7 +194,7 @@ public class GiftPackingMiniGame : MonoBehaviour {
 						step4 ();
 					});
 				}
-			} else if (Right.GetComponent<SpriteRenderer>().bounds.Contains(temp)) {
+			} else if (Right.GetComponent<SpriteRenderer>().bounds.Contains(point)) {
 				if (Swipe.Instance.IsSwiping(SwipeDirection.Left) && right1) {
 					print ("bottom");
 					right1 = false;
@@ -207,7 +207,7 @@ public class GiftPackingMiniGame : MonoBehaviour {
 						step4 ();
 					});
 				}
-			} else if (left.GetComponent<SpriteRenderer>().bounds.Contains(temp)) {
+			} else if (left.GetComponent<SpriteRenderer>().bounds.Contains(point)) {
 				if (Swipe.Instance.IsSwiping(SwipeDirection.Right) && left1) {
 					print ("bottom");
 					left1 = false;

@@ -29,7 +29,7 @@ public class MakingAndDecor : MonoBehaviour
 	{
 		Camera.main.aspect = 1.5f;
 		check2 = true;
-		// Zeroed so the checks in Update wait for fresh picks. A temp of 0 would never count as
+		// Zeroed so the checks in Update wait for fresh picks. A pick of 0 would never count as
 		// chosen.
 		GameManager.Instance.ManagerBaseLayer = 0;
 		GameManager.Instance.ManagerMidLayer = 0;
@@ -39,21 +39,21 @@ public class MakingAndDecor : MonoBehaviour
 		GameManager.Instance.ManagerCandles = 0;
 	}
 
-	public void CakeSelection (int temp)
+	public void CakeSelection (int tabNumber)
 	{
-		cakenumbers = temp;
+		cakenumbers = tabNumber;
 		// Snaps the grid to x 572 and then tweens it to 430, so every tab switch slides in from
 		// the right.
 		Grid.transform.localPosition = new Vector3 (572, 0, 0);
-		if (temp == 1) {
+		if (tabNumber == 1) {
 			Grid.transform.GetChild (0).gameObject.SetActive (true);
 			Grid.transform.GetChild (1).gameObject.SetActive (false);
 			Grid.transform.GetChild (2).gameObject.SetActive (false);
-		} else if (temp == 2) {
+		} else if (tabNumber == 2) {
 			Grid.transform.GetChild (0).gameObject.SetActive (false);
 			Grid.transform.GetChild (1).gameObject.SetActive (true);
 			Grid.transform.GetChild (2).gameObject.SetActive (false);
-		} else if (temp == 3) {
+		} else if (tabNumber == 3) {
 			Grid.transform.GetChild (0).gameObject.SetActive (false);
 			Grid.transform.GetChild (1).gameObject.SetActive (false);
 			Grid.transform.GetChild (2).gameObject.SetActive (true);
@@ -62,14 +62,14 @@ public class MakingAndDecor : MonoBehaviour
 	}
 
 
-	public void layers (int temp)
+	public void layers (int itemNumber)
 	{
 		// The picked sprite is copied from the clicked button's Image, so this must be called from
 		// a selected UI button.
 		GameObject obj = EventSystem.current.currentSelectedGameObject;
 		if (cakenumbers == 1) {
 			
-				GameManager.Instance.ManagerBaseLayer = temp;
+				GameManager.Instance.ManagerBaseLayer = itemNumber;
 			PlayerPrefs.SetInt ("ManagerBaseLayerNumber", GameManager.Instance.ManagerBaseLayer);
 			CakeBottom.SetActive (true);
 			GameObject.Find ("cakeBottom").GetComponent<SpriteRenderer> ().sprite = obj.GetComponent<Image> ().sprite;
@@ -79,7 +79,7 @@ public class MakingAndDecor : MonoBehaviour
 		}
 		if (cakenumbers == 2) {
 			 
-				GameManager.Instance.ManagerMidLayer = temp;
+				GameManager.Instance.ManagerMidLayer = itemNumber;
 			PlayerPrefs.SetInt ("ManagerMidLayerNumber", GameManager.Instance.ManagerMidLayer);
 			CakeMiddle.SetActive (true);
 			GameObject.Find ("CakeMid").GetComponent<SpriteRenderer> ().sprite = obj.GetComponent<Image> ().sprite;
@@ -87,7 +87,7 @@ public class MakingAndDecor : MonoBehaviour
 		}
 		if (cakenumbers == 3) {
 			 
-				GameManager.Instance.ManagerTopLayer = temp;
+				GameManager.Instance.ManagerTopLayer = itemNumber;
 			PlayerPrefs.SetInt ("ManagerTopLayerNumber", GameManager.Instance.ManagerTopLayer);
 			CakeTop.SetActive (true);
 			GameObject.Find ("CakeTop").GetComponent<SpriteRenderer> ().sprite = obj.GetComponent<Image> ().sprite;
@@ -103,30 +103,30 @@ public class MakingAndDecor : MonoBehaviour
 		// Arms the one-shot decor completion check in Update.
 		check2 = false;
 	}
-	public void DecorSelection (int temp)
+	public void DecorSelection (int tabNumber)
 	{
-		cakenumbers = temp;
+		cakenumbers = tabNumber;
 		Grid1.transform.localPosition = new Vector3 (572, 0, 0);
-		if (temp == 1) {
+		if (tabNumber == 1) {
 			Grid1.transform.GetChild (0).gameObject.SetActive (true);
 			Grid1.transform.GetChild (1).gameObject.SetActive (false);
 			Grid1.transform.GetChild (2).gameObject.SetActive (false);
-		} else if (temp == 2) {
+		} else if (tabNumber == 2) {
 			Grid1.transform.GetChild (0).gameObject.SetActive (false);
 			Grid1.transform.GetChild (1).gameObject.SetActive (true);
 			Grid1.transform.GetChild (2).gameObject.SetActive (false);
-		} else if (temp == 3) {
+		} else if (tabNumber == 3) {
 			Grid1.transform.GetChild (0).gameObject.SetActive (false);
 			Grid1.transform.GetChild (1).gameObject.SetActive (false);
 			Grid1.transform.GetChild (2).gameObject.SetActive (true);
 		}
 		Grid1.transform.DOLocalMove (new Vector3 (430, 0, 0), 0.5f).SetEase (Ease.Linear);
 	}
-	public void Toping (int temp)
+	public void Toping (int itemNumber)
 	{
 		GameObject obj = EventSystem.current.currentSelectedGameObject;
 		if (cakenumbers == 1) {
-			GameManager.Instance.ManagerCandies = temp;
+			GameManager.Instance.ManagerCandies = itemNumber;
 			PlayerPrefs.SetInt ("ManagerCandiesNumber", GameManager.Instance.ManagerCandies);
 			// Fills the nine candy slots, ForCandies1 to 9. Candles use four slots.
 			for (int a=1; a<=9; a++) {
@@ -136,13 +136,13 @@ public class MakingAndDecor : MonoBehaviour
 		}
 		if (cakenumbers == 2) {
 			
-				GameManager.Instance.ManagerProps = temp;
+				GameManager.Instance.ManagerProps = itemNumber;
 			GameObject.Find ("ForProps").GetComponent <SpriteRenderer> ().color = new Color (1, 1, 1, 1);
 			GameObject.Find ("ForProps").GetComponent <SpriteRenderer> ().sprite = obj.GetComponent<Image> ().sprite;
 		}
 		if (cakenumbers == 3) {
 		
-				GameManager.Instance.ManagerCandles = temp;
+				GameManager.Instance.ManagerCandles = itemNumber;
 			for (int a=1; a<=4; a++) {
 				GameObject.Find ("ForCandles" + a).GetComponent <SpriteRenderer> ().color = new Color (1, 1, 1, 1);
 				GameObject.Find ("ForCandles" + a).GetComponent <SpriteRenderer> ().sprite = obj.GetComponent<Image> ().sprite;

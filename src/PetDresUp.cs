@@ -76,15 +76,15 @@ public class PetDresUp : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows only the item grid for category temp, 1 to 6, and remembers that category for Toping;
+    /// Shows only the item grid for categoryNumber, 1 to 6, and remembers that category for Toping;
     /// Grid1 must have at least six children.
     /// </summary>
-    public void DecorSelection(int temp)
+    public void DecorSelection(int categoryNumber)
     {
-        // Stored even when temp is out of range, in which case no grid changes and Toping does
-        // nothing.
-        cakenumbers = temp;
-        if (temp == 1)
+        // Stored even when categoryNumber is out of range, in which case no grid changes and Toping
+        // does nothing.
+        cakenumbers = categoryNumber;
+        if (categoryNumber == 1)
         {
             Grid1.transform.GetChild(0).gameObject.SetActive(true);
             Grid1.transform.GetChild(1).gameObject.SetActive(false);
@@ -93,7 +93,7 @@ public class PetDresUp : MonoBehaviour
             Grid1.transform.GetChild(4).gameObject.SetActive(false);
             Grid1.transform.GetChild(5).gameObject.SetActive(false);
         }
-        else if (temp == 2)
+        else if (categoryNumber == 2)
         {
             Grid1.transform.GetChild(0).gameObject.SetActive(false);
             Grid1.transform.GetChild(1).gameObject.SetActive(true);
@@ -102,7 +102,7 @@ public class PetDresUp : MonoBehaviour
             Grid1.transform.GetChild(4).gameObject.SetActive(false);
             Grid1.transform.GetChild(5).gameObject.SetActive(false);
         }
-        else if (temp == 3)
+        else if (categoryNumber == 3)
         {
             Grid1.transform.GetChild(0).gameObject.SetActive(false);
             Grid1.transform.GetChild(1).gameObject.SetActive(false);
@@ -111,7 +111,7 @@ public class PetDresUp : MonoBehaviour
             Grid1.transform.GetChild(4).gameObject.SetActive(false);
             Grid1.transform.GetChild(5).gameObject.SetActive(false);
         }
-        else if (temp == 4)
+        else if (categoryNumber == 4)
         {
             Grid1.transform.GetChild(0).gameObject.SetActive(false);
             Grid1.transform.GetChild(1).gameObject.SetActive(false);
@@ -120,7 +120,7 @@ public class PetDresUp : MonoBehaviour
             Grid1.transform.GetChild(4).gameObject.SetActive(false);
             Grid1.transform.GetChild(5).gameObject.SetActive(false);
         }
-        else if (temp == 5)
+        else if (categoryNumber == 5)
         {
             Grid1.transform.GetChild(0).gameObject.SetActive(false);
             Grid1.transform.GetChild(1).gameObject.SetActive(false);
@@ -129,7 +129,7 @@ public class PetDresUp : MonoBehaviour
             Grid1.transform.GetChild(4).gameObject.SetActive(true);
             Grid1.transform.GetChild(5).gameObject.SetActive(false);
         }
-        else if (temp == 6)
+        else if (categoryNumber == 6)
         {
             Grid1.transform.GetChild(0).gameObject.SetActive(false);
             Grid1.transform.GetChild(1).gameObject.SetActive(false);
@@ -143,15 +143,15 @@ public class PetDresUp : MonoBehaviour
     /// Applies the pressed button's Image sprite to the garment for the current category and saves
     /// the item number both in GameManager and in PlayerPrefs.
     /// </summary>
-    public void Toping(int temp)
+    public void Toping(int itemNumber)
     {
         // The pressed button supplies the sprite, so this must run from a UI click while that
         // button is still the selected object.
         GameObject obj = EventSystem.current.currentSelectedGameObject;
         if (cakenumbers == 1)
         {
-            // temp must be above zero for Update to count this slot as filled.
-            GameManager.Instance.ManagerPent = temp;
+            // itemNumber must be above zero for Update to count this slot as filled.
+            GameManager.Instance.ManagerPent = itemNumber;
             PlayerPrefs.SetInt("PentNumber", GameManager.Instance.ManagerPent);
             // Full white and opaque, so a garment that starts hidden becomes visible once picked.
             GameObject.Find("trouser").GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
@@ -159,7 +159,7 @@ public class PetDresUp : MonoBehaviour
         }
         else if (cakenumbers == 2)
         {
-            GameManager.Instance.ManagerShirt = temp;
+            GameManager.Instance.ManagerShirt = itemNumber;
             PlayerPrefs.SetInt("ManagerShirtNumber", GameManager.Instance.ManagerShirt);
             GameObject.Find("shirt").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
             GameObject.Find("shirt").GetComponent<SpriteRenderer>().sprite = obj.GetComponent<Image>().sprite;
@@ -172,7 +172,7 @@ public class PetDresUp : MonoBehaviour
         }
         else if (cakenumbers == 3)
         {
-            GameManager.Instance.ManagerCap = temp;
+            GameManager.Instance.ManagerCap = itemNumber;
             PlayerPrefs.SetInt("ManagerCapNumber", GameManager.Instance.ManagerCap);
             GameObject.Find("Cap").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
             GameObject.Find("Cap").GetComponent<SpriteRenderer>().sprite = obj.GetComponent<Image>().sprite;
@@ -180,7 +180,7 @@ public class PetDresUp : MonoBehaviour
         }
         else if (cakenumbers == 4)
         {
-            GameManager.Instance.ManagerGlasses = temp;
+            GameManager.Instance.ManagerGlasses = itemNumber;
             PlayerPrefs.SetInt("ManagerGlassesNumber", GameManager.Instance.ManagerGlasses);
             // Glasses turn on the excited pose, shoes the jumping pose and the scarf clears both,
             // so only the latest pick decides the animation.
@@ -195,7 +195,7 @@ public class PetDresUp : MonoBehaviour
         {
             Clothes.transform.parent.gameObject.GetComponent<Animator>().SetBool("excited", false);
             Clothes.transform.parent.gameObject.GetComponent<Animator>().SetBool("jumping", true);
-            GameManager.Instance.ManagerShoe = temp;
+            GameManager.Instance.ManagerShoe = itemNumber;
             PlayerPrefs.SetInt("ManagerShoeNumber", GameManager.Instance.ManagerShoe);
             GameObject.Find("RightShoe").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
             GameObject.Find("RightShoe").GetComponent<SpriteRenderer>().sprite = obj.GetComponent<Image>().sprite;
@@ -209,7 +209,7 @@ public class PetDresUp : MonoBehaviour
         {
             Clothes.transform.parent.gameObject.GetComponent<Animator>().SetBool("excited",false);
             Clothes.transform.parent.gameObject.GetComponent<Animator>().SetBool("jumping", false);
-            GameManager.Instance.ManagerScarf = temp;
+            GameManager.Instance.ManagerScarf = itemNumber;
             PlayerPrefs.SetInt("ManagerScarfNumber", GameManager.Instance.ManagerScarf);
             GameObject.Find("Scarfed").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
             GameObject.Find("Scarfed").GetComponent<SpriteRenderer>().sprite = obj.GetComponent<Image>().sprite;

@@ -41,9 +41,9 @@ public class SelectionEvent : MonoBehaviour
     /// visits.
     /// </summary>
     public static int currentaddnumber = 0;
-    public void buttonChoice(int temp)
+    public void buttonChoice(int level)
     {
-        GameManager.Instance.lv = temp;
+        GameManager.Instance.lv = level;
         for(int i = 1; i <= 5; i++)
         {
             GameObject.Find("Button" + i).GetComponent<Button>().interactable = false;

@@ -15,16 +15,16 @@ public class SelectionOfPets : MonoBehaviour
     /// Saves the chosen pet, locks the buttons against a second pick and plays the selection
     /// animation before the scene changes.
     /// </summary>
-    public void SelectPet(int temp)
+    public void SelectPet(int petNumber)
     {
-        print("temp : " + temp);
-        GameManager.Instance.ManagerPetSelection = temp;
+        print("petNumber : " + petNumber);
+        GameManager.Instance.ManagerPetSelection = petNumber;
         PlayerPrefs.SetInt("ManagerPetSelectionNumber", GameManager.Instance.ManagerPetSelection);
         for (int i = 1; i <= 4; i++)
         {
             GameObject.Find("Button" + i).GetComponent<Button>().interactable = false;
         }
-        GameObject.Find("Animal" + temp).transform.GetChild(0).GetComponent<Animator>().Play("SelcetionCharaterMovement");
+        GameObject.Find("Animal" + petNumber).transform.GetChild(0).GetComponent<Animator>().Play("SelcetionCharaterMovement");
         // The 1.5 second delay lets the selection animation play before the next scene loads.
         Invoke("NextFunc", 1.5f);
     }
