@@ -14,7 +14,7 @@ public class PetDresUp : MonoBehaviour
 {
 
     public GameObject Grid1;
-    int cakenumbers;
+    int category;
     public GameObject bg1, bg2, bg3, bg4, Clothes;
     bool check2;
     public GameObject NextButton;
@@ -83,7 +83,7 @@ public class PetDresUp : MonoBehaviour
     {
         // Stored even when categoryNumber is out of range, in which case no grid changes and Toping
         // does nothing.
-        cakenumbers = categoryNumber;
+        category = categoryNumber;
         if (categoryNumber == 1)
         {
             Grid1.transform.GetChild(0).gameObject.SetActive(true);
@@ -148,7 +148,7 @@ public class PetDresUp : MonoBehaviour
         // The pressed button supplies the sprite, so this must run from a UI click while that
         // button is still the selected object.
         GameObject obj = EventSystem.current.currentSelectedGameObject;
-        if (cakenumbers == 1)
+        if (category == 1)
         {
             // itemNumber must be above zero for Update to count this slot as filled.
             GameManager.Instance.ManagerPent = itemNumber;
@@ -157,7 +157,7 @@ public class PetDresUp : MonoBehaviour
             GameObject.Find("trouser").GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
             GameObject.Find("trouser").GetComponent<SpriteRenderer>().sprite = obj.GetComponent<Image>().sprite;
         }
-        else if (cakenumbers == 2)
+        else if (category == 2)
         {
             GameManager.Instance.ManagerShirt = itemNumber;
             PlayerPrefs.SetInt("ManagerShirtNumber", GameManager.Instance.ManagerShirt);
@@ -170,7 +170,7 @@ public class PetDresUp : MonoBehaviour
             // list entries 0 to 3, so Mouthexpression needs four sprites.
             Clothes.transform.parent.gameObject.transform.GetChild(1).transform.GetChild(3).gameObject.GetComponent<SpriteRenderer>().sprite = Mouthexpression[0];
         }
-        else if (cakenumbers == 3)
+        else if (category == 3)
         {
             GameManager.Instance.ManagerCap = itemNumber;
             PlayerPrefs.SetInt("ManagerCapNumber", GameManager.Instance.ManagerCap);
@@ -178,7 +178,7 @@ public class PetDresUp : MonoBehaviour
             GameObject.Find("Cap").GetComponent<SpriteRenderer>().sprite = obj.GetComponent<Image>().sprite;
             
         }
-        else if (cakenumbers == 4)
+        else if (category == 4)
         {
             GameManager.Instance.ManagerGlasses = itemNumber;
             PlayerPrefs.SetInt("ManagerGlassesNumber", GameManager.Instance.ManagerGlasses);
@@ -191,7 +191,7 @@ public class PetDresUp : MonoBehaviour
             GameObject.Find("Glasses").GetComponent<SpriteRenderer>().sprite = obj.GetComponent<Image>().sprite;
            
         }
-        else if (cakenumbers == 5)
+        else if (category == 5)
         {
             Clothes.transform.parent.gameObject.GetComponent<Animator>().SetBool("excited", false);
             Clothes.transform.parent.gameObject.GetComponent<Animator>().SetBool("jumping", true);
@@ -205,7 +205,7 @@ public class PetDresUp : MonoBehaviour
             GameObject.Find("LeftShoe").GetComponent<SpriteRenderer>().sprite = obj.GetComponent<Image>().sprite;
             Clothes.transform.parent.gameObject.transform.GetChild(1).transform.GetChild(3).gameObject.GetComponent<SpriteRenderer>().sprite = Mouthexpression[3];
         }
-        else if (cakenumbers == 6)
+        else if (category == 6)
         {
             Clothes.transform.parent.gameObject.GetComponent<Animator>().SetBool("excited",false);
             Clothes.transform.parent.gameObject.GetComponent<Animator>().SetBool("jumping", false);
